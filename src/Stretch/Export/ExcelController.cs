@@ -173,7 +173,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             using MemoryStream ms = new MemoryStream();
             // The workbook is serialised to memory. The caller gets a standalone byte array, and
             // the template stream is released when the method exits.
-            book.Write(ms);
+            book.Write(ms, true);
             ms.Seek(0, SeekOrigin.Begin);
             byte[] buffer = ms.ToArray();
             ms.Close();
