@@ -65,12 +65,19 @@ public class ExcelTests : StretchTestBase
         Assert.Equal("N5", Text(sheet, 37 + 10, 0));
         Assert.Equal("A1标段", Text(sheet, 37 + 1, 7));
         Assert.True(DateUtil.IsCellDateFormatted(sheet.GetRow(37 + 6).GetCell(6)));
+
+        Sql("DELETE FROM StretchDetails");
+        var (withoutDetails, _) = await DownloadAsync($"{Url}/record-jgzg/{RecordId}");
+        Assert.Equal("A1标段", Text(withoutDetails, 1, 7));
     }
 
     [Fact]
     public async Task Packages_are_downloaded_once_as_a_zip_of_workbooks()
     {
-        var simpleGroup = await (await Http.PostAsync($"{Url}/simple/record/packge?ids={RecordId}", null)).Content.ReadAsStringAsync();
+        // A second record with the same bridge number and no details: its smaller workbook replaces the first.
+        const string secondId = "11111111-2222-3333-4444-555555555555";
+        Sql("CREATE TEMP TABLE Copy AS SELECT * FROM StretchRecords; UPDATE Copy SET Id = '11111111-2222-3333-4444-555555555555'; INSERT INTO StretchRecords SELECT * FROM Copy;");
+        var simpleGroup = await (await Http.PostAsync($"{Url}/simple/record/packge?ids={RecordId}&ids={secondId}", null)).Content.ReadAsStringAsync();
         var recordGroup = await (await Http.PostAsync($"{Url}/record/packge?ids={RecordId}&ids={RecordId}", null)).Content.ReadAsStringAsync();
 
         foreach (var (group, entryName, label) in new[] { (simpleGroup, "3#-L1.xlsx", "工程部位"), (recordGroup, "3_-L_1.xlsx", "施工单位") })
@@ -79,7 +86,11 @@ public class ExcelTests : StretchTestBase
             response.EnsureSuccessStatusCode();
             using var zip = new ZipArchive(new MemoryStream(await response.Content.ReadAsByteArrayAsync()));
             Assert.Equal(entryName, zip.Entries.Single().Name);
-            var book = new XSSFWorkbook(zip.Entries.Single().Open());
+            var content = new MemoryStream();
+            zip.Entries.Single().Open().CopyTo(content);
+            // NPOI reads a workbook from its start, so trailing bytes of an older file go unseen there.
+            Assert.All(new ZipArchive(content).Entries, entry => entry.Open().Dispose());
+            var book = new XSSFWorkbook(new MemoryStream(content.ToArray()));
             Assert.Equal(label, Text(book.GetSheetAt(0), 0, 0));
             Assert.False((await Http.GetAsync($"{Url}/record/packge/{group}")).IsSuccessStatusCode);
         }

@@ -58,7 +58,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             // The template is opened relative to the process working directory, so the file must
             // be deployed beside the app. Edits happen only on the in-memory workbook and the
             // template on disk is never written back.
-            using var fileStream = new FileStream("Stretch/Export/SimpleRecord.xlsx", FileMode.Open, FileAccess.ReadWrite);
+            using var fileStream = new FileStream("Stretch/Export/SimpleRecord.xlsx", FileMode.Open, FileAccess.Read);
             // The template must already contain rows 0 to 7 with the cells used below. GetRow and
             // GetCell return null for rows or cells the template lacks, so every cell written here
             // has to exist in the file.
@@ -213,9 +213,10 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
                 byte[] fileContent = GetSimpleRecordExcelData(record, details);
                 Logger.LogInformation($"GetSimpleRecordExcelData Length={fileContent.Length}");
                 // Asterisks are removed here, not replaced, before the general invalid-character
-                // pass. Two records with the same bridge number map to the same file name.
+                // pass. Two records with the same bridge number map to the same file name, and the
+                // later one replaces the earlier.
                 var savePath = $"{groupPath}/{ReplaceInvalidFileNameChars(record.BridgeNo.Replace("*", ""))}.xlsx";
-                using FileStream fs = new FileStream(savePath, FileMode.OpenOrCreate);
+                using FileStream fs = new FileStream(savePath, FileMode.Create);
                 await fs.WriteAsync(fileContent);
                 fs.Close();
             }
@@ -257,7 +258,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             Logger.LogInformation($"GetRecordExcelData");
             // The same Record.xlsx template also feeds BuildRecordExcelDataAsync. Layout changes
             // must keep both methods in step.
-            using var fileStream = new FileStream("Stretch/Export/Record.xlsx", FileMode.Open, FileAccess.ReadWrite);
+            using var fileStream = new FileStream("Stretch/Export/Record.xlsx", FileMode.Open, FileAccess.Read);
             IWorkbook book = new XSSFWorkbook(fileStream);
             ISheet sheet = book.GetSheetAt(0);
             var rowX = sheet.GetRow(0);
@@ -423,7 +424,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
         private async Task BuildRecordExcelDataAsync(string savePath, StretchRecordDto record, List<StretchDetailDto> details)
         {
             Logger.LogInformation($"GetRecordExcelData");
-            using var fileStream = new FileStream("Stretch/Export/Record.xlsx", FileMode.Open, FileAccess.ReadWrite);
+            using var fileStream = new FileStream("Stretch/Export/Record.xlsx", FileMode.Open, FileAccess.Read);
             IWorkbook book = new XSSFWorkbook(fileStream);
             ISheet sheet = book.GetSheetAt(0);
             var rowX = sheet.GetRow(0);
@@ -693,7 +694,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
         private byte[] GetRecordJGZGExcelData(StretchRecordDto record, List<StretchDetailDto> details)
         {
             Logger.LogInformation($"GetRecordJGZGExcelData");
-            using var fileStream = new FileStream("Stretch/Export/RecordJGZG.xls", FileMode.Open, FileAccess.ReadWrite);
+            using var fileStream = new FileStream("Stretch/Export/RecordJGZG.xls", FileMode.Open, FileAccess.Read);
             // WorkbookFactory picks the reader by file content, which is needed because this
             // template is not .xlsx.
             IWorkbook book = WorkbookFactory.Create(fileStream);
@@ -702,8 +703,8 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             // / 4 + 1, so 9 details give 3 pages at rows 0, 37 and 74. The template must already
             // contain rows for every page, because SetCellValue skips missing rows.
             int perCount = 4;
-            // At least one detail is required. Each page reads details[index * perCount] for its
-            // equipment rows, and an empty list would index past the end.
+            // With no details there is still one page, and its equipment rows keep the template
+            // content.
             var count = Convert.ToInt32((details.Count - 1) / perCount) + 1;
             for (int index = 0; index < count; index++)
             {
@@ -727,7 +728,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
 
                 // Jack, gauge and calibration data are taken only from the first detail of each
                 // page and apply to the whole page.
-                var detail = details[index * perCount];
+                var detail = details.Count > 0 ? details[index * perCount] : new StretchDetailDto();
                 SetCellValue(sheet, pageRowIndex + 6, 2, detail.JackNo1);
                 SetCellValue(sheet, pageRowIndex + 6, 4, detail.OilPressureGaugeNo1);
                 SetCellValue(sheet, pageRowIndex + 6, 6, detail.CalibrationDate1);
