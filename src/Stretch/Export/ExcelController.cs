@@ -64,16 +64,16 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             // has to exist in the file.
             IWorkbook book = new XSSFWorkbook(fileStream);
             ISheet sheet = book.GetSheetAt(0);
-            var rowX = sheet.GetRow(0);
-            rowX.GetCell(0).SetCellValue(L["StretchRecordBridgeNo"]);
-            rowX.GetCell(1).SetCellValue(record.BridgeNo);
+            var row1 = sheet.GetRow(0);
+            row1.GetCell(0).SetCellValue(L["StretchRecordBridgeNo"]);
+            row1.GetCell(1).SetCellValue(record.BridgeNo);
             //日期-合格
-            var rowY = sheet.GetRow(1);
-            rowY.GetCell(0).SetCellValue(L["StretchRecordRecordTime"]);
-            rowY.GetCell(1).SetCellValue(record.RecordTime);
-            var rowZ = sheet.GetRow(2);
-            rowZ.GetCell(0).SetCellValue(L["StretchRecordIsQualified"]);
-            rowZ.GetCell(1).SetCellValue(record.IsQualified ? L["IsQualified_True"] : L["IsQualified_False"]);
+            var row2 = sheet.GetRow(1);
+            row2.GetCell(0).SetCellValue(L["StretchRecordRecordTime"]);
+            row2.GetCell(1).SetCellValue(record.RecordTime);
+            var row3 = sheet.GetRow(2);
+            row3.GetCell(0).SetCellValue(L["StretchRecordIsQualified"]);
+            row3.GetCell(1).SetCellValue(record.IsQualified ? L["IsQualified_True"] : L["IsQualified_False"]);
             //表头
             var header = sheet.GetRow(3);
             header.GetCell(0).SetCellValue(L["StretchDetailHoleLocation"]);
@@ -261,23 +261,23 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             using var fileStream = new FileStream("Stretch/Export/Record.xlsx", FileMode.Open, FileAccess.Read);
             IWorkbook book = new XSSFWorkbook(fileStream);
             ISheet sheet = book.GetSheetAt(0);
-            var rowX = sheet.GetRow(0);
-            rowX.GetCell(0).SetCellValue(L["StretchRecordContractingUnit"]);
-            rowX.GetCell(2).SetCellValue(record.ContractingUnit);
-            rowX.GetCell(7).SetCellValue(L["StretchRecordSupervisionUnit"]);
-            rowX.GetCell(9).SetCellValue(record.SupervisionUnit);
+            var row1 = sheet.GetRow(0);
+            row1.GetCell(0).SetCellValue(L["StretchRecordContractingUnit"]);
+            row1.GetCell(2).SetCellValue(record.ContractingUnit);
+            row1.GetCell(7).SetCellValue(L["StretchRecordSupervisionUnit"]);
+            row1.GetCell(9).SetCellValue(record.SupervisionUnit);
             //合同号-工程部位
-            var rowY = sheet.GetRow(1);
-            rowY.GetCell(0).SetCellValue(L["StretchRecordProject"]);
-            rowY.GetCell(2).SetCellValue(record.Project);
-            rowY.GetCell(7).SetCellValue(L["StretchRecordBridgeNo"]);
-            rowY.GetCell(9).SetCellValue(record.BridgeNo);
+            var row2 = sheet.GetRow(1);
+            row2.GetCell(0).SetCellValue(L["StretchRecordProject"]);
+            row2.GetCell(2).SetCellValue(record.Project);
+            row2.GetCell(7).SetCellValue(L["StretchRecordBridgeNo"]);
+            row2.GetCell(9).SetCellValue(record.BridgeNo);
             //日期-束数
-            var rowZ = sheet.GetRow(2);
-            rowZ.GetCell(0).SetCellValue(L["StretchRecordRecordTime"]);
-            rowZ.GetCell(2).SetCellValue(record.RecordTime.ToString("yyyy-MM-dd"));
-            rowZ.GetCell(7).SetCellValue(L["StretchRecordSteelStrandCount"]);
-            rowZ.GetCell(9).SetCellValue(record.SteelStrandCount);
+            var row3 = sheet.GetRow(2);
+            row3.GetCell(0).SetCellValue(L["StretchRecordRecordTime"]);
+            row3.GetCell(2).SetCellValue(record.RecordTime.ToString("yyyy-MM-dd"));
+            row3.GetCell(7).SetCellValue(L["StretchRecordSteelStrandCount"]);
+            row3.GetCell(9).SetCellValue(record.SteelStrandCount);
             //强度-回缩量
             var row4 = sheet.GetRow(3);
             row4.GetCell(0).SetCellValue(L["StretchRecordStrength"]);
@@ -427,23 +427,23 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             using var fileStream = new FileStream("Stretch/Export/Record.xlsx", FileMode.Open, FileAccess.Read);
             IWorkbook book = new XSSFWorkbook(fileStream);
             ISheet sheet = book.GetSheetAt(0);
-            var rowX = sheet.GetRow(0);
-            rowX.GetCell(0).SetCellValue(L["StretchRecordContractingUnit"]);
-            rowX.GetCell(2).SetCellValue(record.ContractingUnit);
-            rowX.GetCell(7).SetCellValue(L["StretchRecordSupervisionUnit"]);
-            rowX.GetCell(9).SetCellValue(record.SupervisionUnit);
+            var row1 = sheet.GetRow(0);
+            row1.GetCell(0).SetCellValue(L["StretchRecordContractingUnit"]);
+            row1.GetCell(2).SetCellValue(record.ContractingUnit);
+            row1.GetCell(7).SetCellValue(L["StretchRecordSupervisionUnit"]);
+            row1.GetCell(9).SetCellValue(record.SupervisionUnit);
             //合同号-工程部位
-            var rowY = sheet.GetRow(1);
-            rowY.GetCell(0).SetCellValue(L["StretchRecordProject"]);
-            rowY.GetCell(2).SetCellValue(record.Project);
-            rowY.GetCell(7).SetCellValue(L["StretchRecordBridgeNo"]);
-            rowY.GetCell(9).SetCellValue(record.BridgeNo);
+            var row2 = sheet.GetRow(1);
+            row2.GetCell(0).SetCellValue(L["StretchRecordProject"]);
+            row2.GetCell(2).SetCellValue(record.Project);
+            row2.GetCell(7).SetCellValue(L["StretchRecordBridgeNo"]);
+            row2.GetCell(9).SetCellValue(record.BridgeNo);
             //日期-束数
-            var rowZ = sheet.GetRow(2);
-            rowZ.GetCell(0).SetCellValue(L["StretchRecordRecordTime"]);
-            rowZ.GetCell(2).SetCellValue(record.RecordTime.ToString("yyyy-MM-dd"));
-            rowZ.GetCell(7).SetCellValue(L["StretchRecordSteelStrandCount"]);
-            rowZ.GetCell(9).SetCellValue(record.SteelStrandCount);
+            var row3 = sheet.GetRow(2);
+            row3.GetCell(0).SetCellValue(L["StretchRecordRecordTime"]);
+            row3.GetCell(2).SetCellValue(record.RecordTime.ToString("yyyy-MM-dd"));
+            row3.GetCell(7).SetCellValue(L["StretchRecordSteelStrandCount"]);
+            row3.GetCell(9).SetCellValue(record.SteelStrandCount);
             //强度-回缩量
             var row4 = sheet.GetRow(3);
             row4.GetCell(0).SetCellValue(L["StretchRecordStrength"]);
