@@ -705,7 +705,7 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             int perCount = 4;
             // With no details there is still one page, and its equipment rows keep the template
             // content.
-            var count = Convert.ToInt32((details.Count - 1) / perCount) + 1;
+            var count = (details.Count - 1) / perCount + 1;
             for (int index = 0; index < count; index++)
             {
                 var pageRowIndex = index * 37;
@@ -843,29 +843,24 @@ namespace Zalvotia.Lantavia.Stretch.Stretch.Export
             // Only string, DateTime, bool and double keep their cell type. Any other non-null
             // value, such as int or decimal, is stored as its ToString text. A null value leaves
             // the cell unchanged.
-            if (value is string)
+            if (value is string str)
             {
-                var str = (string)value;
                 cell.SetCellValue(str);
-            }else if(value is DateTime)
+            }else if(value is DateTime time)
             {
-                var time = (DateTime)value;
                 // A DateTime is stored as a date serial. Its display depends on the cell style in
                 // the template.
                 cell.SetCellValue(time);
-            }else if(value is Boolean)
+            }else if(value is bool boolean)
             {
-                var bol = (Boolean)value;
-                cell.SetCellValue(bol);
-            }else if(value is double)
+                cell.SetCellValue(boolean);
+            }else if(value is double number)
             {
-                var double1 = (double)value;
-                cell.SetCellValue(double1);
+                cell.SetCellValue(number);
             }
             else if (value != null)
             {
-                var str = value.ToString();
-                cell.SetCellValue(str!);
+                cell.SetCellValue(value.ToString());
             }
         }
 
